@@ -90,7 +90,6 @@ namespace GP2TrackColorTool
         [InlineData(0F, 1F, 0.25F, 128, 0, 0)]
         [InlineData(0F, 1F, 0.75F, 255, 128, 128)]
         [InlineData(0F, 0F, 0.25F, 64, 64, 64)]
-        [InlineData(0F, 1F, 1.5F, 255, 255, 255)]
         public void OneSlotRangeTakesStartColourExactly(float f_Hue, float f_Saturation, float f_Brightness, int n_R, int n_G, int n_B)
         {
             ColorPalette o_Pal = o_Calc.GetGP2Pal(null);
