@@ -31,11 +31,6 @@ namespace GP2TrackColorTool
         {
             get
             {
-                if (f_Saturation == 0.0F)
-                {
-                    return Color.FromArgb(ToByte(f_Luminance), ToByte(f_Luminance), ToByte(f_Luminance));
-                }
-
                 float f_Q = (f_Luminance < 0.5F) ? f_Luminance * (1.0F + f_Saturation) : f_Luminance + f_Saturation - f_Luminance * f_Saturation;
                 float f_P = 2.0F * f_Luminance - f_Q;
                 float f_H = f_Hue / 360.0F;
