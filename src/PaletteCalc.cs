@@ -119,9 +119,10 @@ namespace GP2TrackColorTool
             // ColorPalette has no public constructor. An 8-bit indexed bitmap is created only so
             // its palette can be taken as a 256-entry container to overwrite.
             Image i = new Bitmap(1, 1, PixelFormat.Format8bppIndexed);
-            // Reading Image.Palette hands back a palette object. Edits to it are not applied to
-            // the bitmap unless it is assigned back, and this bitmap is not used again.
+            // Reading Image.Palette hands back a copy of the palette. Edits to it are not applied
+            // to the bitmap unless it is assigned back, so the bitmap is disposed straight away.
             o_PaletteIn = i.Palette;
+            i.Dispose();
 
             // Each entry uses the three-argument FromArgb, so alpha is 255 throughout. Every index
             // from 0 to 255 is set explicitly, so nothing from the bitmap's default palette
