@@ -68,7 +68,7 @@ namespace GP2TrackColorTool
                 float f_BrightnessExponent = (float)System.Math.Sqrt(System.Math.Sqrt(System.Math.Sqrt(System.Math.Abs((float)(1.0F /
                     (float)(n_PaletteIndexEnd - 195.5F))))));
                 // Exponent to linarise Saturation
-                float f_SaturationExponent_01 = (float)(System.Math.Sqrt(System.Math.Sqrt(System.Math.Abs((float)(f_SaturationEnd * MaxSaturation)))
+                float f_SaturationExponent = (float)(System.Math.Sqrt(System.Math.Sqrt(System.Math.Abs((float)(f_SaturationEnd * MaxSaturation)))
                     / (float)(System.Math.Sqrt(System.Math.Abs((float)MaxSaturation)))));
 
                 float f_Hue;
@@ -90,7 +90,7 @@ namespace GP2TrackColorTool
                     // The linear saturation blend is multiplied by the fixed saturation exponent.
                     // The end slot therefore lands at satEnd times that multiplier, not at satEnd
                     // itself, unless the multiplier is 1.
-                    f_Saturation = f_SaturationExponent_01 * (f_Factor * (f_SaturationEnd - f_SaturationStart) + f_SaturationStart);
+                    f_Saturation = f_SaturationExponent * (f_Factor * (f_SaturationEnd - f_SaturationStart) + f_SaturationStart);
                     // Like saturation, the blended brightness is multiplied by one constant across
                     // the whole range. This keeps the gradient shape but lowers both of its ends.
                     f_Brightness = f_BrightnessExponent * (f_Factor * (f_BrightnessEnd - f_BrightnessStart) + f_BrightnessStart);
@@ -118,11 +118,11 @@ namespace GP2TrackColorTool
         {
             // ColorPalette has no public constructor. An 8-bit indexed bitmap is created only so
             // its palette can be taken as a 256-entry container to overwrite.
-            Image i = new Bitmap(1, 1, PixelFormat.Format8bppIndexed);
+            Image o_Image = new Bitmap(1, 1, PixelFormat.Format8bppIndexed);
             // Reading Image.Palette hands back a copy of the palette. Edits to it are not applied
             // to the bitmap unless it is assigned back, so the bitmap is disposed straight away.
-            o_PaletteIn = i.Palette;
-            i.Dispose();
+            o_PaletteIn = o_Image.Palette;
+            o_Image.Dispose();
 
             // Each entry uses the three-argument FromArgb, so alpha is 255 throughout. Every index
             // from 0 to 255 is set explicitly, so nothing from the bitmap's default palette
