@@ -65,11 +65,11 @@ namespace GP2TrackColorTool
             else
             {
                 // "/ (n_PaletteIndexEnd - 195.5F))" - taking experience from Brightness colour scaling
-                float f_BrightnessExponent = (float)System.Math.Sqrt(System.Math.Sqrt(System.Math.Sqrt(System.Math.Abs((float)(1.0F /
-                    (float)(n_PaletteIndexEnd - 195.5F))))));
+                float f_BrightnessExponent = (float)System.Math.Sqrt(System.Math.Sqrt(System.Math.Sqrt(System.Math.Abs(1.0F /
+                    (n_PaletteIndexEnd - 195.5F)))));
                 // Exponent to linarise Saturation
-                float f_SaturationExponent = (float)(System.Math.Sqrt(System.Math.Sqrt(System.Math.Abs((float)(f_SaturationEnd * MaxSaturation)))
-                    / (float)(System.Math.Sqrt(System.Math.Abs((float)MaxSaturation)))));
+                float f_SaturationExponent = (float)System.Math.Sqrt(System.Math.Sqrt(System.Math.Abs(f_SaturationEnd * MaxSaturation))
+                    / (float)System.Math.Sqrt(System.Math.Abs((float)MaxSaturation)));
 
                 float f_Hue;
                 float f_Saturation;
@@ -83,7 +83,7 @@ namespace GP2TrackColorTool
                     // Runs from 0 at the first slot to exactly 1 at the last. Here the span is at
                     // least 1, so the division is safe. For slots 10 to 14 the factors are 0,
                     // 0.25, 0.5, 0.75 and 1.
-                    f_Factor = i / (float)((float)n_PaletteIndexEnd - (float)n_PaletteIndexStart);
+                    f_Factor = i / (float)(n_PaletteIndexEnd - n_PaletteIndexStart);
                     // Hue is interpolated linearly and unscaled. With start 0 and end 120, the
                     // middle slot gets 60.
                     f_Hue = f_Factor * (f_HueEnd - f_HueStart) + f_HueStart;
